@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class KV_ButtonAnimation : MonoBehaviour {
+	public TweenPosition[] ButtonTweenPosition ;
+	// Use this for initialization
+	void Start () {
+		// Replays all button tweens every 2 s, starting at once.
+		InvokeRepeating("SetButtonAnimation",0,2) ;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void SetButtonAnimation () {
+		for(int i=0 ; i<ButtonTweenPosition.Length ; i++) {
+			ButtonTweenPosition[i].Reset() ;
+			ButtonTweenPosition[i].enabled = true ;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+
+
+
+public class Rotate : MonoBehaviour {
+
+	private Transform thisTransform;
+
+
+
+	// Use this for initialization
+	
+	void Start () {
+
+		
+
+		thisTransform = transform;
+
+		
+
+	}
+	
+	// Update is called once per frame
+	
+	void Update () {
+
+		
+		// Spins about the local back axis at 800 degrees per second.
+		thisTransform.Rotate(Vector3.back * 800 * Time.deltaTime);
+
+		
+
+	}
+
+	
+
+}
