@@ -86,11 +86,11 @@ namespace UnityEngine
         public static void Step()
         {
             Time.Advance(FrameStep);
-            foreach (MonoBehaviour m in Behaviours())
-                if (!m.started && m.enabled && m.gameObject.Live && !m.destroyed) { m.started = true; RunMessage(m, "Start"); }
+            Starts();
             foreach (MonoBehaviour m in Behaviours())
                 if (m.started && m.enabled && m.gameObject.Live && !m.destroyed) Messages.Call(m, "Update");
             foreach (Component c in objects.Where(g => g.Live).SelectMany(g => g.components).ToList()) if (!c.destroyed) c.EngineTick();
+            Starts();
             RunRoutines();
             foreach (Invocation i in invokes.Where(i => i.at <= Time.time).ToList())
             {
@@ -105,6 +105,13 @@ namespace UnityEngine
             EndOfFrame();
             Input.EndFrame();
             PlayerPrefs.Flush();
+        }
+
+        /// <summary>Start, before a script's first Update, coroutine step or invoke.</summary>
+        static void Starts()
+        {
+            foreach (MonoBehaviour m in Behaviours())
+                if (!m.started && m.enabled && m.gameObject.Live && !m.destroyed) { m.started = true; RunMessage(m, "Start"); }
         }
 
         static List<MonoBehaviour> Behaviours()
