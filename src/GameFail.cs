@@ -163,8 +163,8 @@ public class GameFail : IgnoreTimeScale {
 		}
 	}
 	/// <summary>
-	/// Time resumes only when the screen is closed by a revive, which clears isGameFail. Restart
-	/// and Return leave the game frozen until the scene reload.
+	/// Time resumes only when isGameFail has been cleared: by a revive, or by Restart and Return
+	/// once the empty scene has loaded.
 	/// </summary>
 	void OnDestroy () {
 		if (!UIManager.isGameFail)
@@ -283,6 +283,7 @@ public class GameFail : IgnoreTimeScale {
 	IEnumerator Return () {
 		async = Application.LoadLevelAsync("Null");
 		yield return async;
+		UIManager.isGameFail = false;
 		Destroy(UIManager.UIManagerScript.uiParent.Find("GameRun(Clone)").gameObject);
 		Destroy(gameObject);
 		UIManager.uiAnimaObj.SetActiveRecursively(true);
