@@ -73,11 +73,11 @@ public class Loading : MonoBehaviour
                 {
                     if (UIManager.SDKAffirm == "0")
                     {
-                        Message.TipDialog("购买飞机", "闪电隐刑飞机仅需花费6元", gameObject, "BuyPlaneLast1");
+                        Message.TipDialog("购买飞机", "闪电隐刑飞机仅需花费6元", gameObject, "BuyPlaneLast");
                     }
                     else if (UIManager.UIManagerScript.buildType == BuildType.PaymentJoy)
                     {
-                        PaymentUnityDemo.Buy(11, gameObject, "BuyPlaneLast");
+                        PaymentUnityDemo.Buy(11, gameObject, "BuyPlaneLast1");
                     }
                     else if (UIManager.UIManagerScript.buildType == BuildType.PaymentWall)
                     {
@@ -91,7 +91,7 @@ public class Loading : MonoBehaviour
                 break;
         }
     }
-    //购买闪电飞机的弹窗
+    //购买闪电飞机成功: 解锁飞机
     void BuyPlaneLast1(string result)
     {
         if (result == "Positive")

@@ -122,8 +122,7 @@ public class SelectLevels : MonoBehaviour {
 			UIManager.gameFacilityValue = 1;
 			GameFacilityObj.SetActive(false);
 		}else{
-			// Only two of the three difficulty sprites are updated here.
-			for(int i = 0; i< 2; i++){
+			for(int i = 0; i< facility.Length; i++){
 				if(i == UIManager.gameFacilityValue -1){
 					facility[i].spriteName = "Light";
 				}else{
