@@ -105,6 +105,7 @@ public class Session
             UnityEngine.UI.Text t = g.GetComponent<UnityEngine.UI.Text>();
             if (t != null && !string.IsNullOrEmpty(t.text)) sb.AppendLine("  " + g.name + ": " + t.text);
         }
+        sb.Append(LevelScreen.Lines());
         if (UIManager.MessagePanelObjStatic && UIManager.MessagePanelObjStatic.activeInHierarchy)
             sb.AppendLine("message: " + UIManager.MessageString);
         return sb.ToString();
