@@ -21,6 +21,7 @@ public class Session
         UnityEngine.Screen.SetResolution(480, 800, true);
         JavaPlugins.RegisterAll();
         Engine.RegisterScene("Boot", Boot.Build);
+        Engine.RegisterScene("Testing", TestingScene.Build);
         Levels.Register();
         Engine.LoadScene(scene);
         Engine.Step();

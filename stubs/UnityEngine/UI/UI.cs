@@ -18,6 +18,7 @@ namespace UnityEngine.UI
 {
     public class Button : MonoBehaviour
     {
+        [System.Serializable]
         public class ButtonClickedEvent : Events.UnityEvent { }
         ButtonClickedEvent clicked = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get { return clicked; } set { clicked = value; } }
