@@ -5,11 +5,14 @@ using UnityEngine;
 
 public static class Boot
 {
+    /// <summary>The build type the boot object's UIManager is given (Program sets it from SHMUP_BUILD).</summary>
+    public static BuildType Type = BuildType.PaymentJoy;
+
     public static void Build()
     {
         GameObject root = global::Build.Obj("UIManager");
         UIManager ui = global::Build.Add<UIManager>(root);
-        ui.buildType = BuildType.PaymentJoy;
+        ui.buildType = Type;
         PCManager pcm = global::Build.Add<PCManager>(root);
         Levels.Planes(pcm);
         global::Build.Add<PaymentUnityDemo>(root);

@@ -7,6 +7,8 @@ public static class Program
     {
         string prefs = Environment.GetEnvironmentVariable("SHMUP_PREFS")
             ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".shmup-prefs");
+        string build = Environment.GetEnvironmentVariable("SHMUP_BUILD");
+        if (!string.IsNullOrEmpty(build)) Boot.Type = (BuildType)Enum.Parse(typeof(BuildType), build, true);
         Session s = new Session(prefs, args.Length > 0 ? args[0] : "Boot");
         Console.WriteLine(s.Screen());
         string line;
