@@ -92,6 +92,7 @@ public class Session
             sb.AppendLine(string.Format("lives: {0}   blood: {1}   gold: {2} (+{3})   diamonds: {4}   score: {5} (+{6})",
                 PCManager.life, PCManager.blood, UIManager.golds, UIManager.goldsTemp, UIManager.Diamonds, UIManager.score, UIManager.scoreTemp));
         }
+        sb.Append(PlaneScreen.Describe());
         PCManager pcm = PCManager.PCManagerScript;
         if (pcm != null && pcm.pcObj && ui != null && ui.gameCamera)
         {
