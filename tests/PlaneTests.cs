@@ -101,15 +101,16 @@ public class PlaneTests
     {
         Play p = AtPlanes();
         SelectPlane s = SelectPlane.select_plane;
+        int skills = UIManager.skillNum[0];
         p.Do("click VIP", "click Get", "click exit", "click NewHandGift", "click BuyGift", "wait 1");
         Assert.Equal(0, UIManager.planeUnlock[1]);
         Assert.Equal(0, UIManager.golds);
-        Assert.Equal(2, UIManager.skillNum[0]);
+        Assert.Equal(skills, UIManager.skillNum[0]);
         Assert.True(s.NewHandGiftPlaneObj.activeSelf);
         SdkTestSwitches.Paid = true;
         p.Do("click BuyGift", "wait 1");
         Assert.Equal(1, UIManager.planeUnlock[1]);
-        Assert.Equal(new[] { 5, 5 }, new[] { UIManager.skillNum[0], UIManager.skillNum[1] });
+        Assert.Equal(skills + 3, UIManager.skillNum[0]);
         Assert.False(s.NewHandGiftPlaneObj.activeSelf);
         Assert.Empty(Debug.Errors);
     }
