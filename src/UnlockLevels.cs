@@ -90,7 +90,7 @@ public class UnlockLevels : MonoBehaviour {
             case "unlock":
                 if (UIManager.UIManagerScript.buildType == BuildType.PaymentJoy)
                 {
-                    PaymentUnityDemo.Buy(1);
+                    PaymentUnityDemo.Buy(1, UIManager.UIManagerScript.gameObject, "ConfirmMessage");
                 }
                 else
                 {

@@ -113,9 +113,13 @@ public class MenuTests
         menu.beauty.SetActive(true);
         p.Do("click challenge", "wait 1");
         Assert.True(Live("UnlockLevels(Clone)").activeSelf);
-        UIManager.openAllLevels = 1;
-        p.Do("wait 0.1");
+        p.Do("click unlock", "wait 0.1");   // unpaid: the offer stays and the levels stay locked
+        Assert.True(Live("UnlockLevels(Clone)").activeSelf);
+        Assert.Equal(0, UIManager.openAllLevels);
+        SdkTestSwitches.Paid = true;
+        p.Do("click unlock", "wait 0.1");   // paid: all levels open, saved, and the offer closes itself
         Assert.Null(Live("UnlockLevels(Clone)"));
+        Assert.Equal(1, PlayerPrefs.GetInt("openAllLevels"));
         Assert.Empty(Debug.Errors);
     }
 

@@ -6,6 +6,7 @@ public class ProgressTests
 {
     static UIManager Start(string prefs)
     {
+        Statics.Restore();
         Engine.Reset();
         Engine.PrefsFolder = prefs;
         Engine.RegisterScene("Boot", () =>
