@@ -469,8 +469,8 @@ public class PCManager : MonoBehaviour
 	{
 		if(ctrl == null)
 			return;
-		// Only gun set 0 is cleared; ChangeFireLevel indexes fireType by the chosen type.
-		for(int i = 0; i < 1; i ++)
+		// Every gun set of every type is cleared; ChangeFireLevel then turns on the chosen type's level.
+		for(int i = 0; i < ctrl.fireType.Length; i ++)
 		{
 			for(int j = 0; j < ctrl.fireType[i].fire01.Length; j ++)
 			{
