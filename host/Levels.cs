@@ -8,6 +8,8 @@ public static class Levels
 {
     // Prefabs shared by the planes and the pools of every level scene.
     public static GameObject Bullet01, Bullet02, Bullet03, Bullet04, Bullet05, LockTarget, FireUp, Gold;
+    // The other pickups Props handles: blood (0), a life (1), fire full (3), wingmen (4), a shield charge (7).
+    public static GameObject Blood, Life, FireFull, Wingman, Shield;
 
     // Per level: seconds before the boss (no waves or boss yet) and the score for two and three stars.
     static readonly float[] BossTime = { 150, 160, 170, 180, 180, 190, 200, 210, 220 };
@@ -35,6 +37,11 @@ public static class Levels
         b5.damage = 15; b5.smorkObj = Hidden("Smoke", Bullet05); b5.LockTargetPrefab = LockTarget; b5.BulletHitParticle = hit;
         FireUp = Prop("PropFireUp", 2);
         Gold = Prop("PropGold", 6);
+        Blood = Prop("PropBlood", 0);
+        Life = Prop("PropLife", 1);
+        FireFull = Prop("PropFireFull", 3);
+        Wingman = Prop("PropWingman", 4);
+        Shield = Prop("PropShield", 7);
 
         pcm.pc = new PC[4];
         for (int i = 0; i < 4; i++)
@@ -106,7 +113,8 @@ public static class Levels
         ObjectBuffer ob = Build.Obj("ObjectBuffer").AddComponent<ObjectBuffer>();
         ob.buffer = new Buffer[] {
             Pool(Bullet01, 100), Pool(Bullet02, 20), Pool(Bullet03, 30), Pool(Bullet04, 20), Pool(Bullet05, 20),
-            Pool(LockTarget, 10), Pool(FireUp, 5), Pool(Gold, 30) };
+            Pool(LockTarget, 10), Pool(FireUp, 5), Pool(Gold, 30),
+            Pool(Blood, 3), Pool(Life, 3), Pool(FireFull, 3), Pool(Wingman, 3), Pool(Shield, 3) };
         KV_Audio audio = Build.Obj("KV_Audio").AddComponent<KV_Audio>();
         audio.AudioClipManager = new AudioClip[2];
         Build.Fill(audio);
@@ -212,7 +220,9 @@ public static class Levels
         props.fireRender = new MeshRenderer[0];
         Build.Fill(props);
         GameObject body = Build.Obj("Body", root.transform);
-        body.AddComponent<BoxCollider>().isTrigger = true;
+        BoxCollider box = body.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(2, 40, 2);   // tall: enemies drop it UIManager.h (45) below the camera, the plane flies 30 below
         RandomPropsTrans move = body.AddComponent<RandomPropsTrans>();
         move.Trans = new Transform[16];
         for (int i = 0; i < 16; i++)

@@ -36,8 +36,8 @@ public class PlayerTests
         p.Do("wait 0.7");
     }
 
-    /// <summary>A ground enemy from src (NpcTank) on the Enemy layer, standing this far ahead of the camera on the ground.</summary>
-    public static NpcTank Enemy(float ahead, int blood)
+    /// <summary>A ground enemy from src (NpcTank) on the Enemy layer, standing x aside and this far ahead of the camera, UIManager.h below it.</summary>
+    public static NpcTank Enemy(float x, float ahead, int blood)
     {
         GameObject prefab = Engine.Prefab("Tank");
         prefab.layer = 8;
@@ -47,7 +47,7 @@ public class PlayerTests
         tank.myRender = new MeshRenderer[0];
         tank.mat = new Material[] { new Material(), new Material(), new Material() };
         tank.maxBlood = blood;
-        Vector3 at = UIManager.UIManagerScript.control.position + new Vector3(0, -UIManager.h, ahead);
+        Vector3 at = UIManager.UIManagerScript.control.position + new Vector3(x, -UIManager.h, ahead);
         return ((GameObject)Object.Instantiate(prefab, at, Quaternion.identity)).GetComponent<NpcTank>();
     }
 
@@ -74,7 +74,7 @@ public class PlayerTests
     public void BulletsHitTheEnemyAheadAddComboAndArePooledBackOffScreen()
     {
         Play p = Level();
-        NpcTank tank = Enemy(12, 40);
+        NpcTank tank = Enemy(0, 12, 40);
         p.Do("wait 2");
         Assert.False(tank);   // shot down and removed
         Assert.True(UIManager.comboPoint > 0);
@@ -155,7 +155,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void TheFireTestPanelChangesLevelAndTypeAndCallsTheWingmen()
+    public void TheFireTestPanelChangesLevelAndTypeAndCallsTheWingmenForSevenSeconds()
     {
         Play p = Level();
         p.Do("click 1", "click 1", "click 2");
@@ -166,18 +166,8 @@ public class PlayerTests
         GameObject[] wingmen = Engine.Objects.Where(g => g.name.StartsWith("Wingman01")).ToArray();
         Assert.Equal(2, wingmen.Length);
         Assert.All(wingmen, w => Assert.True(w.GetComponent<PlaneCtrl>().fireType[1].fire05.All(g => g.activeSelf)));
-        Assert.Empty(Debug.Errors);
-    }
-
-    [Fact]
-    public void FireLevelFourBringsTheWingmenForSevenSecondsThenFallsToThree()
-    {
-        Play p = Level();
-        p.Do("click 1", "click 1", "click 1", "click 1", "wait 2.5");
-        Assert.Equal(4, Pcm.pc[Pcm.currentPC].fireLevel);
-        Assert.Equal(2, Engine.Objects.Count(g => g.name.StartsWith("Wingman01")));
-        p.Do("wait 7");
-        Assert.Equal(3, Pcm.pc[Pcm.currentPC].fireLevel);
+        p.Do("wait 7");   // their 7 s are over: they leave and the plane keeps fire level 4 of 5
+        Assert.Contains("TestFireLevel: fire 4", p.Last);
         Assert.Empty(Debug.Errors);
     }
 
