@@ -6,6 +6,7 @@ public class ProgressTests
 {
     static UIManager Start(string prefs)
     {
+        Statics.Restore();   // first values taken (or put back) before this test changes them
         Engine.Reset();
         Engine.PrefsFolder = prefs;
         Engine.RegisterScene("Boot", () =>
