@@ -179,9 +179,8 @@ public class UIManager : MonoBehaviour
             }
             else
             {
-                // For types 0, 1 and 3 skillPropType is used directly as an index into skillNum,
-                // which holds three entries (0 to 2).
-                skillNum[skillPropType] +=10;
+                // Types 0 and 1 are skillNum's first two entries; type 3 is its third (index 2).
+                skillNum[skillPropType == 3 ? 2 : skillPropType] +=10;
             }
              SaveData();
         }

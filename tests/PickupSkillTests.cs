@@ -139,8 +139,8 @@ public class PickupSkillTests
         p.Do("click Skill01");
         Assert.Equal(2, UIManager.skillNum[0]);
         SdkTestSwitches.Paid = true;
-        p.Do("click Skill01", "click Skill03", "click Skill05");
-        Assert.Equal(new[] { 22, 12 }, UIManager.skillNum.Take(2));
+        p.Do("click Skill01", "click Skill03", "click Skill04", "click Skill05");
+        Assert.Equal(new[] { 22, 12, 12 }, UIManager.skillNum);
         Assert.Equal(12, PCManager.life);
         Assert.Contains("SkillNum0: 22", p.Last);
         Assert.Equal(22, PlayerPrefs.GetInt("skillNum0"));
