@@ -71,7 +71,9 @@ public class Session
     static GameObject Live(string name)
     {
         List<GameObject> live = Engine.Objects.Where(g => g.name == name).ToList();
-        GameObject hit = live.LastOrDefault(g => g.GetComponent<Collider>() != null && g.GetComponent<Collider>().enabled) ?? live.LastOrDefault();
+        // NGUI delivers no touch to a button whose collider is off.
+        GameObject hit = live.LastOrDefault(g => g.GetComponent<Collider>() != null && g.GetComponent<Collider>().enabled)
+            ?? live.LastOrDefault(g => g.GetComponent<Collider>() == null);
         if (hit != null) return hit;
         foreach (GameObject g in Engine.Objects)
         {

@@ -57,7 +57,9 @@ public class PickupSkillTests
     {
         Play p = PlayerTests.Level();
         NpcTank tank = PlayerTests.Enemy(10, 12, 1000);   // aside, out of the guns' line
-        p.Do("click Skill01", "wait 1.1");
+        p.Do("click Skill01");
+        Assert.Equal(2, UIManager.skillNum[0]);              // still cooling down from the plane's birth
+        p.Do("wait 1.5", "click Skill01", "wait 1.1");
         Assert.Contains("Skill01Num: 1", p.Last);
         Assert.Equal(1, PlayerPrefs.GetInt("skillNum0"));
         Assert.True(UIManager.isGameRunUIShack);
