@@ -107,6 +107,7 @@ public static class Levels
         ob.buffer = new Buffer[] {
             Pool(Bullet01, 100), Pool(Bullet02, 20), Pool(Bullet03, 30), Pool(Bullet04, 20), Pool(Bullet05, 20),
             Pool(LockTarget, 10), Pool(FireUp, 5), Pool(Gold, 30) };
+        Bosses.Add(level, npc, ob);
         KV_Audio audio = Build.Obj("KV_Audio").AddComponent<KV_Audio>();
         audio.AudioClipManager = new AudioClip[2];
         Build.Fill(audio);
@@ -202,7 +203,7 @@ public static class Levels
     }
 
     // A pickup: Props on the pooled root, its pickup trigger on the child that drifts (RandomPropsTrans).
-    static GameObject Prop(string name, int type)
+    public static GameObject Prop(string name, int type)
     {
         GameObject root = Engine.Prefab(name);
         Props props = root.AddComponent<Props>();
