@@ -118,11 +118,11 @@ public class Boss04 : Boss {
         }   
 	}
     /// <summary>
-    /// Switches to NextState after 3 s, unless state is "dead" at that moment.
+    /// Switches to NextState after 3 s, only if the boss is still holding (not once it has died).
     /// </summary>
     IEnumerator BossHold (string NextState) {
         yield return new WaitForSeconds(3);
-        if (state != "dead") {
+        if (state == "Hold") {
             state = NextState;
         }
     }

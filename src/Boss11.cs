@@ -51,7 +51,7 @@ public class Boss11 : Boss {
         {
         
         //疤m懓漰qB虑妉WH
-        if (state != "dead" && state != "waitDestroy" && state != "move")
+        if (state != "dead" && state != "dead1" && state != "waitDestroy" && state != "move")
         {
             // Checks are lowest-first: below 30% both pairs end up on, 30 to 50% only pair 3/4, 50
             // to 80% pair 1/2. Above 80% nothing changes.
