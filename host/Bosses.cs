@@ -8,19 +8,21 @@ using UnityEngine;
 
 public static class Bosses
 {
-    // Test knobs, read when a level scene is built: a scale on every boss's and part's health, and the
-    // seconds before the boss comes (0 keeps the level's own).
+    // Test knobs, read when a level scene is built (health when its boss is first made): a scale on every
+    // boss's and part's health, and the seconds before the boss comes (0 keeps the level's own).
     public static float Health = 1;
     public static float Delay;
 
     static GameObject bullet, explosion, reward;
+    static readonly GameObject[] made = new GameObject[8];
 
     /// <summary>Gives the level's spawner its boss and pools what the boss fires and drops.</summary>
     public static void Add(int level, NpcCreate npc, ObjectBuffer ob)
     {
         if (level > 7) return;
         if (!bullet) Shared();
-        npc.boss = Make[level]().transform;
+        if (!made[level]) made[level] = Make[level]();
+        npc.boss = made[level].transform;
         if (Delay > 0) npc.bossTime = Delay;
         List<Buffer> pools = new List<Buffer>(ob.buffer);
         pools.Add(new Buffer { prefab = bullet, bufferSize = 60 });
