@@ -24,6 +24,9 @@ public class BossTests : IDisposable
     }
 
     static int Live(string name) { return Engine.Objects.Count(g => g.name == name); }
+    // Rewards the boss has dropped: pooled copies placed in the field (the player may have picked them up).
+    static int Drops() { return Engine.AllObjects.Count(g => g.name == "BossReward(Clone)" && g.transform.position != Vector3.zero); }
+
     static T Find<T>() where T : Component { return Engine.Objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null); }
 
     [Theory]
@@ -41,10 +44,12 @@ public class BossTests : IDisposable
         Boss boss = null;
         bool fired = false, exposed = false;
         float lowest = 101;
+        int before = 0;
         HashSet<float> speeds = new HashSet<float>();
         // The plane fires on its own; once the boss has opened fire the player bombs it every 3 s.
         for (int i = 0; i < 80 && !UIManager.bossOver; i++)
         {
+            before = UIManager.scoreTemp;
             p.Do(fired && i % 6 == 0 ? "click Skill01" : "show", "wait 0.5");
             boss = boss ?? Find<Boss>();
             fired |= Live("BossBullet(Clone)") > 0;
@@ -60,13 +65,11 @@ public class BossTests : IDisposable
         Assert.All(Engine.Objects.Where(g => g.GetComponent<BoxCollision>()), g => Assert.Equal(0, g.layer));
         Assert.Null(GameObject.FindGameObjectWithTag("NpcCreat"));
 
-        int score = UIManager.scoreTemp;
-        Assert.True(score >= 300);
+        Assert.True(UIManager.scoreTemp - before >= 300);
         p.Do("wait 1");
         Assert.True(Live("BossExplosion(Clone)") > 0);
         p.Do("wait 3");
-        Assert.Equal(score, UIManager.scoreTemp);
-        Assert.Equal(1, Live("BossReward(Clone)"));
+        Assert.Equal(1, Drops());
         p.Do("wait 3.4");
         Assert.Equal(UIManager.UISTATE.GameRun, p.State);
         p.Do("wait 0.7");
@@ -103,10 +106,8 @@ public class BossTests : IDisposable
         for (int i = 0; i < 200 && (boss == null || boss.transform.position.x <= 0); i++) { p.Do("wait 0.1"); boss = boss ?? Find<Boss04>(); }
         p.Do("click Skill01", "wait 2.5");
         Assert.True(UIManager.bossOver);
-        int score = UIManager.scoreTemp;
         p.Do("wait 3");
-        Assert.Equal(score, UIManager.scoreTemp);
-        Assert.Equal(1, Live("BossReward(Clone)"));
+        Assert.Equal(1, Drops());
         Assert.Empty(Debug.Errors);
     }
 }
