@@ -20,6 +20,7 @@ public class BossTests : IDisposable
         p.Do("wait 3", "click 1", "wait 5", "click Confirm", "wait 1", "click Confirm", "wait 1.5", "click Start");
         Assert.Equal("GameScene0" + level, Engine.CurrentScene);
         Assert.Equal(UIManager.UISTATE.GameRun, p.State);
+        Assert.Null(Find<Boss>());   // not before bossTime
         return p;
     }
 
