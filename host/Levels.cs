@@ -70,6 +70,7 @@ public static class Levels
         pcm.GlassBrokeClip = Clip("GlassBroke");
         pcm.BaoZouClip = Clip("BaoZou");
         pcm.RebirthClip = Clip("Rebirth");
+        Enemies.Prefabs();
     }
 
     public static void Register()
@@ -89,6 +90,8 @@ public static class Levels
         GameObject cam = Tagged("MainCamera", control.transform);
         cam.name = "Main Camera";
         cam.transform.localRotation = Quaternion.Euler(90, 0, 0);
+        // 15 above Control: the player's plane (30 below it) flies UIManager.h (45) below the camera.
+        cam.transform.localPosition = new Vector3(0, 15, 0);
         cam.AddComponent<Camera>().fieldOfView = 60;
         // Things ahead enter through the first box, things left behind are removed by the second.
         Trigger("TriggerEnter", control.transform, 75);
@@ -110,6 +113,7 @@ public static class Levels
         KV_Audio audio = Build.Obj("KV_Audio").AddComponent<KV_Audio>();
         audio.AudioClipManager = new AudioClip[2];
         Build.Fill(audio);
+        Enemies.Level(level, npc, ob);
     }
 
     // A plane: PlaneCtrl with three fire types of five levels of guns (all off until PCManager turns a

@@ -95,7 +95,7 @@ namespace UnityEngine
             float best = maxDistance;
             foreach (GameObject g in Engine.objects)
             {
-                if (!g.Live || (layerMask & (1 << g.layer)) == 0) continue;
+                if ((layerMask & (1 << g.layer)) == 0 || !g.Live) continue;
                 foreach (Component c in g.components)
                 {
                     Collider k = c as Collider;
