@@ -12,10 +12,11 @@ using UnityEngine;
 public static class Enemies
 {
     public static GameObject B1, B2, B3, B4, Explosion, Smoke, Reward;
+    public static Transform Tank, Battery;
+    public static Transform[] Boats;
     static Dictionary<string, GameObject> bullets;
     static Dictionary<char, Transform> waves;
-    static Transform tank, battery, segment, scoreText;
-    static Transform[] boats;
+    static Transform segment, scoreText;
 
     // Plane kinds: name, enemy id (0 plane, 1 large aircraft), blood, bullet, muzzles, seconds before it leaves, shakes the HUD, flies nose up, particle gun.
     static readonly object[][] PlaneKinds = {
@@ -46,7 +47,7 @@ public static class Enemies
     // count (planeList/time), and the ground markers "kind:z:x[:count:dz]" (t tank, b aiming battery,
     // s spinning battery, B C D boats of types 0, 3, 5; repeats alternate sides). The ninth level is endless (NpcCreate1).
     static readonly string[] Script = {
-        "6:a 3:b 4:d 4:a 4:b 5:c 5:k 6:a",
+        "6:k 3:a 3:b 4:d 4:a 4:b 5:c 5:k 6:a",
         "6:e 4:f 4:g 4:e 4:f 4:g",
         "6:a 5:b 6:e 6:k",
         "6:a 4:h 20:b 5:i 20:k 5:h",
@@ -62,11 +63,11 @@ public static class Enemies
     static readonly string[] Ground = {
         "",
         "",
-        "t:120:-10 t:150:10 t:220:-15 t:260:0 t:330:12 t:400:-8 b:300:20 b:480:-20",
+        "t:110:0 b:130:25 t:160:10 t:220:-15 t:260:0 t:330:12 t:400:-8 b:300:20 b:480:-20",
         "b:200:0 t:350:-10",
         "b:120:-20 s:160:20 b:240:0 s:300:-20 b:380:15 s:450:-15",
         "t:100:-12:40:28 b:250:25:4:200 s:350:-25:3:250",
-        "B:150:-15 C:260:15 D:380:0 B:500:10 C:620:-10 D:760:0",
+        "t:120:10 B:150:-15 C:260:15 D:380:0 B:500:10 C:620:-10 D:760:0",
         "t:150:0:10:60 b:200:-20 s:400:20 C:500:0",
         "t:150:0:40:50 b:220:18:20:110 B:400:-12:8:300" };
 
@@ -103,11 +104,11 @@ public static class Enemies
         waves = new Dictionary<char, Transform>();
         foreach (object[] w in Waves) waves[(char)w[0]] = Wave(w, planes[(int)w[1]]);
 
-        tank = Unit<NpcTank>("NpcTank", 2, 60, 1).transform;
-        battery = Unit<NpcBattery>("NpcBattery", 3, 100, 2).transform;
-        boats = new Transform[3];
+        Tank = Unit<NpcTank>("NpcTank", 2, 60, 1).transform;
+        Battery = Unit<NpcBattery>("NpcBattery", 3, 100, 2).transform;
+        Boats = new Transform[3];
         int[] types = { 0, 3, 5 };
-        for (int i = 0; i < 3; i++) boats[i] = Boat("NpcBoat0" + i, types[i], 2 + i, BoatGuns[i]);
+        for (int i = 0; i < 3; i++) Boats[i] = Boat("NpcBoat0" + i, types[i], 2 + i, BoatGuns[i]);
         scoreText = Effect("ScoreText", 1).transform;
         segment = Engine.Prefab("Ground").transform;
         Segment(segment.gameObject);
@@ -290,7 +291,7 @@ public static class Enemies
         {
             CreateTank t = m.AddComponent<CreateTank>();
             t.createType = kind == 't' ? 1 : 2;
-            t.prefab = kind == 't' ? tank : battery;
+            t.prefab = kind == 't' ? Tank : Battery;
             t.moveSpeed = 4; t.screenPos = 0.9f;
             t.isLookPC = kind != 's';
             t.flower = Gun(Build.Obj("Gun", m.transform), kind == 't' ? TankGun : kind == 'b' ? BatteryGun : SpinGun);
@@ -300,7 +301,7 @@ public static class Enemies
         else
         {
             CreateBoat b = m.AddComponent<CreateBoat>();
-            b.prefab = boats["BCD".IndexOf(kind)];
+            b.prefab = Boats["BCD".IndexOf(kind)];
             b.moveSpeed = 3; b.screenPos = 0.9f;
             b.flower = kind == 'B' ? new[] { Gun(Build.Obj("Gun0", m.transform), Boat0Guns[0]), Gun(Build.Obj("Gun1", m.transform), Boat0Guns[1]) } : new FlowerAttribute[0];
             b.movePos = Points(m.transform, x);
@@ -340,7 +341,7 @@ public static class Enemies
         for (int i = 0; i < 2; i++)
         {
             GameObject s = Build.Obj("ScoreRay", go.transform);
-            s.transform.localPosition = new Vector3(i * 24 - 12, 1, 20 + i * 40);
+            s.transform.localPosition = new Vector3(i * 14, 1, 20 + i * 50);
             ScoreRay sr = s.AddComponent<ScoreRay>();
             sr.textEffect = scoreText;
             sr.Effect = Explosion;
