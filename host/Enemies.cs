@@ -47,7 +47,7 @@ public static class Enemies
     // count (planeList/time), and the ground markers "kind:z:x[:count:dz]" (t tank, b aiming battery,
     // s spinning battery, B C D boats of types 0, 3, 5; repeats alternate sides). The ninth level is endless (NpcCreate1).
     static readonly string[] Script = {
-        "6:k 3:a 3:b 4:d 4:a 4:b 5:c 5:k 6:a",
+        "6:k 3:c 3:a 3:b 4:d 4:a 4:b 5:k 6:a",
         "6:e 4:f 4:g 4:e 4:f 4:g",
         "6:a 5:b 6:e 6:k",
         "6:a 4:h 20:b 5:i 20:k 5:h",

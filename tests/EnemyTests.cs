@@ -3,12 +3,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class EnemyTests
+public static class EnemyTestsLevel
 {
     // Into level n (0-based) as a player reaches it, once levels up to n are open; setup runs in SelectLevels.
-    static Play Level(int n, params string[] setup)
+    public static Play Enter(int n, Play p = null, params string[] setup)
     {
-        Play p = new Play();
+        p = p ?? new Play();
         for (int i = 0; i <= n; i++) UIManager.levelUnlock[i] = 1;
         UIManager.openLevels = n + 2;
         UIManager.skillNum[1] = 0;   // no shield charges: hits reach the plane
@@ -17,6 +17,11 @@ public class EnemyTests
         p.Do("click Confirm", "wait 3", "click Start");
         return p;
     }
+}
+
+public class EnemyTests
+{
+    static Play Level(int n) { return EnemyTestsLevel.Enter(n); }
 
     static T[] Live<T>() where T : Component
     {
@@ -83,6 +88,126 @@ public class EnemyTests
         WaitFor(p, () => OnScreen(battery.transform) && UIManager.ScreenNpcNum > 0, 3);
         WaitFor(p, () => !battery, 20);
         Assert.Equal(0, UIManager.enemyNum[3]);
+        Assert.Empty(Debug.Errors);
+    }
+}
+
+public class EnemyRuleTests
+{
+    static T[] Live<T>() where T : Component
+    {
+        return Engine.Objects.Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
+    }
+
+    static T Spawn<T>(Transform prefab, float x) where T : Component
+    {
+        Transform t = (Transform)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0, UIManager.UIManagerScript.control.position.z + 10), Quaternion.identity);
+        Engine.Step();
+        return t.GetComponentInChildren<T>();
+    }
+
+    // A plane from the level's own wave spawner, placed off the player's line.
+    static NpcPlane01 Plane(Play p)
+    {
+        Transform wave = (Transform)UnityEngine.Object.Instantiate(Live<NpcCreate>()[0].planeList2[0]);
+        wave.position = UIManager.UIManagerScript.control.position + new Vector3(12, -30, 0);
+        p.Do("wait 0.2");
+        return wave.GetComponentInChildren<NpcPlane01>();
+    }
+
+    static int Active(GameObject bullet)
+    {
+        return Engine.Objects.Count(g => g.name == bullet.name + "(Clone)" && g.activeInHierarchy);
+    }
+
+    [Fact]
+    public void EnemyBulletsAndParticleRaysThatReachThePlayerHurtIt()
+    {
+        Play p = EnemyTestsLevel.Enter(0);
+        for (float t = 0; t < 20 && UIManager.HurtNumber == 0; t += 0.25f) p.Do("wait 0.25");
+        // The first level's guns fire Bullet02 (damage 2 at Easy); the bullet goes back to its pool.
+        Assert.Equal(28, PCManager.blood);
+        p.Do("wait 1");
+        int blood = PCManager.blood;
+        // A particle half way down the camera's line to the plane (riding along with the view).
+        GameObject ray = new GameObject("Ray");
+        ray.transform.parent = UIManager.UIManagerScript.control;
+        ray.transform.position = Vector3.Lerp(UIManager.UIManagerScript.gameCameraTrans.position, PCManager.PCManagerScript.pcObj.position, 0.5f);
+        ParticleEmitter e = ray.AddComponent<ParticleEmitter>();
+        e.localVelocity = Vector3.zero; e.emitRate = 3; e.maxEnergy = 10;
+        ray.AddComponent<ParticleCollider>().Demage = 4;
+        p.Do("wait 0.4");
+        Assert.Equal(blood - 4, PCManager.blood);
+        Assert.Empty(e.particles);
+        Assert.Empty(Debug.Errors);
+    }
+
+    [Fact]
+    public void EnemyBulletsAreClearedAndTurnedToGold()
+    {
+        Play p = EnemyTestsLevel.Enter(0);
+        for (float t = 0; t < 15 && Active(Enemies.B2) == 0; t += 0.5f) p.Do("wait 0.5");
+        UIManager.skillNum[1] = 1;
+        p.Do("click Skill02");
+        Assert.Equal(0, Active(Enemies.B2));
+        Assert.True(Active(Levels.Gold) > 0);
+        for (float t = 0; t < 10 && Active(Enemies.B2) == 0; t += 0.5f) p.Do("wait 0.5");
+        PCManager.PCManagerScript.DestroyBullet();
+        p.Do("wait 2.1");
+        Assert.Equal(0, Active(Enemies.B2));
+        Assert.Empty(Debug.Errors);
+    }
+
+    [Fact]
+    public void ADeathPaysOnceAfterHitFlashes()
+    {
+        Play p = EnemyTestsLevel.Enter(0);
+        p.Do("wait 1");
+        NpcTank tank = Spawn<NpcTank>(Enemies.Tank, 30);
+        tank.ApplyDamage(5);
+        Assert.Same(tank.mat[1], tank.myRender[0].material);
+        p.Do("wait 0.2");
+        Assert.Same(tank.mat[0], tank.myRender[0].material);
+        int score = UIManager.scoreTemp, explosions = Engine.Objects.Count(g => g.name == "Explosion(Clone)");
+        tank.ApplyDamage(1000);
+        tank.ApplyDamage(1000);
+        Assert.Equal(new[] { score + 10, 1, explosions + 1 }, new[] { UIManager.scoreTemp, UIManager.enemyNum[2], Engine.Objects.Count(g => g.name == "Explosion(Clone)") });
+        Assert.Single(Live<RandomProps>());
+        p.Do("wait 0.1");
+        Assert.False(tank);
+
+        NpcPlane01 plane = Plane(p);
+        score = UIManager.scoreTemp;
+        int planes = UIManager.enemyNum[0];
+        plane.ApplyDamage(1000);
+        plane.ApplyDamage(1000);
+        Assert.Equal(new[] { score + 20, planes + 1, 0 }, new[] { UIManager.scoreTemp, UIManager.enemyNum[0], plane.gameObject.layer });
+        Assert.Same(plane.mat[2], plane.myRender[0].material);
+
+        // A boat dies when its last part does, once, and its wreck stays until it leaves.
+        NpcBoat boat = Spawn<NpcBoat>(Enemies.Boats[1], -30);
+        score = UIManager.scoreTemp;
+        foreach (BoatCollision part in boat.boatCollision) for (int i = 0; i < 2; i++) part.SendMessage("ApplyDamage", 1000);
+        p.Do("wait 0.2");
+        Assert.Equal(new[] { score + 30, 1 }, new[] { UIManager.scoreTemp, UIManager.enemyNum[4] });
+        Assert.True(boat);
+        Assert.Empty(Debug.Errors);
+    }
+
+    [Fact]
+    public void HealthScalesWithTheDifficultyAsEachClassDoes()
+    {
+        Play p = new Play();
+        UIManager.FacilityValue = 2;
+        p = EnemyTestsLevel.Enter(0, p, "click Normal");
+        Assert.Equal(2, UIManager.gameFacilityValue);
+        p.Do("wait 1");
+        Assert.Equal(120, Spawn<NpcTank>(Enemies.Tank, 30).maxBlood);
+        Assert.Equal(160, Spawn<BoatCollision>(Enemies.Boats[1], -30).maxBlood);
+        Assert.Equal(40, Plane(p).maxBlood);
+        // Bullets scale their damage by half at Normal only.
+        for (float t = 0; t < 10 && Active(Enemies.B2) == 0; t += 0.5f) p.Do("wait 0.5");
+        Assert.Equal(3, Live<Bullet02>().First(b => b.gameObject.activeInHierarchy).damage);
         Assert.Empty(Debug.Errors);
     }
 }
