@@ -58,7 +58,7 @@ public static class Enemies
         "" };
     static readonly string[] Random1 = { "ab", "abd", "ab", "abk", "abd", "ab", "abd", "abcdj", "abdefkc" };
     static readonly float[] Every = { 6, 2, 6, 5, 5, 6, 5, 4, 4 };
-    static readonly int[] Count = { 25, 80, 25, 30, 30, 30, 35, 45, 0 };
+    static readonly int[] Count = { 25, 80, 25, 30, 30, 30, 35, 45 };
     static readonly string Endless1 = "ghij";
     static readonly string[] Ground = {
         "",
@@ -129,14 +129,18 @@ public static class Enemies
             npc.time2[i] = F(script[i].Split(':')[0]);
             npc.planeList2[i] = waves[script[i].Split(':')[1][0]];
         }
-        npc.planeList = Pick(Random1[level]);
-        npc.time = new float[Count[level]];
-        for (int i = 0; i < npc.time.Length; i++) npc.time[i] = Every[level];
         if (level == 8)
         {
+            // Endless: NpcCreate1 sends a random wave every 4 s and a heavier one every 8 s, for ever.
             NpcCreate1 endless = npc.gameObject.AddComponent<NpcCreate1>();
             endless.planeList = Pick(Random1[level]);
             endless.planeList1 = Pick(Endless1);
+        }
+        else
+        {
+            npc.planeList = Pick(Random1[level]);
+            npc.time = new float[Count[level]];
+            for (int i = 0; i < npc.time.Length; i++) npc.time[i] = Every[level];
         }
 
         foreach (string m in Ground[level].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
@@ -148,8 +152,7 @@ public static class Enemies
 
         // The ground: the first segment lies in the scene; each one reaching TriggerEnter adds the next.
         GeomorphicCycle ground = Build.Obj("GeomorphicCycle").AddComponent<GeomorphicCycle>();
-        ground.cycle1 = new Cycle[] { new Cycle { obj = segment, length = 100 }, new Cycle { obj = segment, length = 100 } };
-        ground.cycle2 = new Cycle[] { new Cycle { obj = segment, length = 100 } };
+        ground.cycle1 = ground.cycle2 = new Cycle[] { new Cycle { obj = segment, length = 100 } };
         Segment(Build.Obj("Ground", ground.transform));
     }
 
