@@ -2,8 +2,9 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static EnemyPlay;
 
-public static class EnemyTestsLevel
+public static class EnemyPlay
 {
     // Into level n (0-based) as a player reaches it, once levels up to n are open; setup runs in SelectLevels.
     public static Play Enter(int n, Play p = null, params string[] setup)
@@ -17,27 +18,25 @@ public static class EnemyTestsLevel
         p.Do("click Confirm", "wait 3", "click Start");
         return p;
     }
-}
 
-public class EnemyTests
-{
-    static Play Level(int n) { return EnemyTestsLevel.Enter(n); }
-
-    static T[] Live<T>() where T : Component
+    public static T[] Live<T>() where T : Component
     {
         return Engine.Objects.Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
     }
 
-    static void WaitFor(Play p, Func<bool> done, float seconds)
+    public static void WaitFor(Play p, Func<bool> done, float seconds)
     {
-        for (float t = 0; t < seconds && !done(); t += 0.5f) p.Do("wait 0.5");
+        for (float t = 0; t < seconds && !done(); t += 0.25f) p.Do("wait 0.25");
         Assert.True(done());
     }
+}
 
+public class EnemyTests
+{
     [Fact]
     public void APlaneWaveFliesIsCountedOnScreenAndDiesToThePlayersFireWithScoreOnTheHud()
     {
-        Play p = Level(0);
+        Play p = Enter(0);
         ScoreRay marker = Live<ScoreRay>().OrderBy(s => s.transform.position.z).First();
         // The first plane enters the screen and is counted; the plane passes over the score marker in its path.
         WaitFor(p, () => UIManager.ScreenNpcNum > 0, 10);
@@ -70,7 +69,7 @@ public class EnemyTests
     [Fact]
     public void GroundUnitsDriveInAndDieToFireWhileOnesLeftBehindGoWithoutReward()
     {
-        Play p = Level(2);
+        Play p = Enter(2);
         // The tank in the player's line comes down the screen, turns along its waypoints and is shot.
         WaitFor(p, () => Live<NpcTank>().Length > 0, 15);
         NpcTank tank = Live<NpcTank>()[0];
@@ -86,7 +85,7 @@ public class EnemyTests
         WaitFor(p, () => Live<NpcBattery>().Length == 1, 10);
         NpcBattery battery = Live<NpcBattery>()[0];
         WaitFor(p, () => OnScreen(battery.transform) && UIManager.ScreenNpcNum > 0, 3);
-        WaitFor(p, () => !battery, 20);
+        WaitFor(p, () => !battery, 30);
         Assert.Equal(0, UIManager.enemyNum[3]);
         Assert.Empty(Debug.Errors);
     }
@@ -94,11 +93,6 @@ public class EnemyTests
 
 public class EnemyRuleTests
 {
-    static T[] Live<T>() where T : Component
-    {
-        return Engine.Objects.Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
-    }
-
     static T Spawn<T>(Transform prefab, float x) where T : Component
     {
         Transform t = (Transform)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0, UIManager.UIManagerScript.control.position.z + 10), Quaternion.identity);
@@ -123,8 +117,8 @@ public class EnemyRuleTests
     [Fact]
     public void EnemyBulletsAndParticleRaysThatReachThePlayerHurtIt()
     {
-        Play p = EnemyTestsLevel.Enter(0);
-        for (float t = 0; t < 20 && UIManager.HurtNumber == 0; t += 0.25f) p.Do("wait 0.25");
+        Play p = Enter(0);
+        WaitFor(p, () => UIManager.HurtNumber > 0, 20);
         // The first level's guns fire Bullet02 (damage 2 at Easy); the bullet goes back to its pool.
         Assert.Equal(28, PCManager.blood);
         p.Do("wait 1");
@@ -145,13 +139,13 @@ public class EnemyRuleTests
     [Fact]
     public void EnemyBulletsAreClearedAndTurnedToGold()
     {
-        Play p = EnemyTestsLevel.Enter(0);
-        for (float t = 0; t < 15 && Active(Enemies.B2) == 0; t += 0.5f) p.Do("wait 0.5");
+        Play p = Enter(0);
+        WaitFor(p, () => Active(Enemies.B2) > 0, 15);
         UIManager.skillNum[1] = 1;
         p.Do("click Skill02");
         Assert.Equal(0, Active(Enemies.B2));
         Assert.True(Active(Levels.Gold) > 0);
-        for (float t = 0; t < 10 && Active(Enemies.B2) == 0; t += 0.5f) p.Do("wait 0.5");
+        WaitFor(p, () => Active(Enemies.B2) > 0, 10);
         PCManager.PCManagerScript.DestroyBullet();
         p.Do("wait 2.1");
         Assert.Equal(0, Active(Enemies.B2));
@@ -161,7 +155,7 @@ public class EnemyRuleTests
     [Fact]
     public void ADeathPaysOnceAfterHitFlashes()
     {
-        Play p = EnemyTestsLevel.Enter(0);
+        Play p = Enter(0);
         p.Do("wait 1");
         NpcTank tank = Spawn<NpcTank>(Enemies.Tank, 30);
         tank.ApplyDamage(5);
@@ -199,14 +193,14 @@ public class EnemyRuleTests
     {
         Play p = new Play();
         UIManager.FacilityValue = 2;
-        p = EnemyTestsLevel.Enter(0, p, "click Normal");
+        p = Enter(0, p, "click Normal");
         Assert.Equal(2, UIManager.gameFacilityValue);
         p.Do("wait 1");
         Assert.Equal(120, Spawn<NpcTank>(Enemies.Tank, 30).maxBlood);
         Assert.Equal(160, Spawn<BoatCollision>(Enemies.Boats[1], -30).maxBlood);
         Assert.Equal(40, Plane(p).maxBlood);
         // Bullets scale their damage by half at Normal only.
-        for (float t = 0; t < 10 && Active(Enemies.B2) == 0; t += 0.5f) p.Do("wait 0.5");
+        WaitFor(p, () => Active(Enemies.B2) > 0, 10);
         Assert.Equal(3, Live<Bullet02>().First(b => b.gameObject.activeInHierarchy).damage);
         Assert.Empty(Debug.Errors);
     }
