@@ -7,7 +7,9 @@ public class EndgameTests
     static Play InLevel()
     {
         Play p = new Play();
-        p.Do("wait 3", "click 1", "wait 5", "click Confirm", "wait 3", "click Confirm", "wait 3", "click Start", "wait 4");
+        p.Do("wait 3", "click 1", "wait 5", "click Confirm", "wait 3", "click Confirm", "wait 3");
+        p.NoWaves();
+        p.Do("click Start", "wait 4");
         return p;
     }
 

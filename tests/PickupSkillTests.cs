@@ -10,7 +10,7 @@ public class PickupSkillTests
     /// <summary>A pickup dropped as enemies drop it: UIManager.h below the camera, this far ahead.</summary>
     static GameObject Drop(GameObject prefab, float ahead)
     {
-        return ObjectBuffer.InstantiateObject(prefab, UIManager.UIManagerScript.control.position + new Vector3(0, -UIManager.h, ahead), Quaternion.identity);
+        return ObjectBuffer.InstantiateObject(prefab, UIManager.UIManagerScript.gameCamera.transform.position + new Vector3(0, -UIManager.h, ahead), Quaternion.identity);
     }
 
     [Fact]
@@ -40,7 +40,7 @@ public class PickupSkillTests
         int shields = UIManager.skillNum[1], lives = PCManager.life;
         foreach (GameObject prefab in new[] { Levels.Blood, Levels.Shield, Levels.Life, Levels.FireFull })
         {
-            Drop(prefab, -7);
+            Drop(prefab, Pcm.pcObj.position.z - UIManager.UIManagerScript.gameCamera.transform.position.z);
             p.Do("wait 1");
         }
         Assert.Equal(30, PCManager.blood);

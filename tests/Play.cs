@@ -20,5 +20,11 @@ public class Play
         return Last;
     }
 
+    /// <summary>Takes the level's spawners and score markers away before Start, for tests of the player alone.</summary>
+    public void NoWaves()
+    {
+        foreach (GameObject g in Engine.Objects) if (g.tag == "NpcCreat" || g.GetComponent<ScoreRay>() != null) Object.Destroy(g);
+    }
+
     public UIManager.UISTATE State { get { return UIManager.UIManagerScript.uiState; } }
 }

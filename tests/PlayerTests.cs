@@ -11,7 +11,9 @@ public class PlayerTests
     public static Play Level()
     {
         Play p = new Play();
-        p.Do("wait 3", "click 1", "wait 5", "click Confirm", "wait 3", "click Confirm", "wait 3", "click Start", "wait 4");
+        p.Do("wait 3", "click 1", "wait 5", "click Confirm", "wait 3", "click Confirm", "wait 3");
+        p.NoWaves();
+        p.Do("click Start", "wait 4");
         Assert.Equal(PCManager.PCSTATE.shoot, Pcm.pcState);
         return p;
     }
