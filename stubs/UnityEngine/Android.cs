@@ -17,7 +17,6 @@ namespace UnityEngine
         {
             if (!classes.TryGetValue(className, out target)) throw new Exception("java.lang.ClassNotFoundException: " + className);
         }
-        public object Target { get { return target; } }
 
         object Run(string methodName, object[] args)
         {

@@ -52,7 +52,6 @@ namespace UnityEngine
             objects.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear();
             pendingScene = null; pendingOp = null; QuitRequested = false; CurrentScene = null; building = false;
             Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Random.InitState(0);
-            Physics.Reset();
         }
 
         public static void LoadScene(string name)
@@ -111,7 +110,7 @@ namespace UnityEngine
         static void Starts()
         {
             foreach (MonoBehaviour m in Behaviours())
-                if (!m.started && m.enabled && m.gameObject.Live && !m.destroyed) { m.started = true; RunMessage(m, "Start"); }
+                if (!m.started && m.enabled && m.gameObject.Live && !m.destroyed) { m.started = true; Messages.Call(m, "Start"); }
         }
 
         static List<MonoBehaviour> Behaviours()
@@ -120,12 +119,6 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToList())
                 if (g.Live) foreach (Component c in g.components) { MonoBehaviour m = c as MonoBehaviour; if (m != null && m.awake) l.Add(m); }
             return l;
-        }
-
-        static void RunMessage(MonoBehaviour m, string name)
-        {
-            object r = Messages.Invoke(m, name, null);
-            if (r is IEnumerator) StartCoroutine(m, (IEnumerator)r, name);
         }
 
         internal static void WakeTree(GameObject root)

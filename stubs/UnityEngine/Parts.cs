@@ -30,7 +30,6 @@ namespace UnityEngine
             Vector3 l = new Vector3((p.x / Screen.width * 2 - 1) * p.z * Tan * Aspect, (p.y / Screen.height * 2 - 1) * p.z * Tan, p.z);
             return transform.position + transform.rotation * l;
         }
-        public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - transform.position); }
     }
 
     [Serializable]
@@ -94,7 +93,6 @@ namespace UnityEngine
         public Texture mainTexture;
         public Dictionary<string, object> values = new Dictionary<string, object>();
         public Material() { }
-        public Material(Material source) { mainTexture = source.mainTexture; name = source.name; }
         public void SetFloat(string name, float value) { values[name] = value; }
         public void SetTextureOffset(string name, Vector2 value) { values[name + ".offset"] = value; }
         public void SetTextureScale(string name, Vector2 value) { values[name + ".scale"] = value; }

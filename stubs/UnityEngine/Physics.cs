@@ -63,8 +63,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public struct LayerMask
@@ -81,8 +79,6 @@ namespace UnityEngine
 
     public class Physics
     {
-        internal static void Reset() { }
-
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             return Raycast(origin, direction, out hitInfo, maxDistance, -1);
@@ -101,7 +97,7 @@ namespace UnityEngine
                     Collider k = c as Collider;
                     if (k == null || !k.enabled) continue;
                     float t = k.bounds.Enter(origin, d);
-                    if (t >= 0 && t <= best) { best = t; hitInfo = new RaycastHit { collider = k, point = origin + d * t, distance = t }; }
+                    if (t >= 0 && t <= best) { best = t; hitInfo = new RaycastHit { collider = k }; }
                 }
             }
             return hitInfo.collider != null;

@@ -10,12 +10,10 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float timeScale = 1;
-        internal static void Reset() { deltaTime = time = realtimeSinceStartup = unscaledDeltaTime = 0; timeScale = 1; }
+        internal static void Reset() { deltaTime = time = realtimeSinceStartup = 0; timeScale = 1; }
         internal static void Advance(float step)
         {
-            unscaledDeltaTime = step;
             realtimeSinceStartup += step;
             deltaTime = step * timeScale;
             time += deltaTime;
@@ -81,7 +79,6 @@ namespace UnityEngine
         public static List<string> Errors = new List<string>();
         public static TextWriter Out = Console.Error;
         public static void Log(object message) { Out.WriteLine(message); }
-        public static void LogWarning(object message) { Out.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Errors.Add("" + message); Out.WriteLine("Error: " + message); }
         public static void LogException(Exception e, string where)
         {
@@ -126,9 +123,7 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { int v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value; dirty = true; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteAll() { Values.Clear(); dirty = true; }
-        public static void Save() { dirty = true; Flush(); }
         internal static void Flush()
         {
             if (!dirty) return;
@@ -142,8 +137,7 @@ namespace UnityEngine
 
     public class Handheld
     {
-        public static int Vibrations;
-        public static void Vibrate() { Vibrations++; }
+        public static void Vibrate() { }
     }
 
     public sealed class SystemInfo

@@ -1,10 +1,9 @@
 // Stand-in for Unity's Transform: a parent/child tree with local and world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal List<Transform> children = new List<Transform>();
         Transform parentT;
@@ -55,10 +54,9 @@ namespace UnityEngine
             set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } set { } }
-        public Vector3 up { get { return rotation * Vector3.up; } set { } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
+        public Vector3 right { get { return rotation * Vector3.right; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -66,7 +64,6 @@ namespace UnityEngine
             Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
             return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
         public void Translate(Vector3 translation, Space relativeTo)
@@ -87,7 +84,6 @@ namespace UnityEngine
             Vector3 d = worldPosition - position;
             if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
         }
-        public void LookAt(Transform target) { LookAt(target.position); }
 
         public Transform Find(string name)
         {
@@ -101,12 +97,9 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string name) { return Find(name); }
         public int childCount { get { return children.Count; } }
         public int GetChildCount() { return children.Count; }
         public Transform GetChild(int index) { return children[index]; }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 
     public sealed class RectTransform : Transform
