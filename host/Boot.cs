@@ -18,11 +18,7 @@ public static class Boot
         global::Build.Add<PaymentUnityDemo>(root);
         global::Build.Add<AudioSource>(root);
         ui.music = new AudioClip[5];
-        for (int i = 0; i < ui.music.Length; i++)
-        {
-            ui.music[i] = new AudioClip();
-            ui.music[i].name = "music" + i;
-        }
+        for (int i = 0; i < ui.music.Length; i++) ui.music[i] = Levels.Clip("music" + i);
 
         // "UI Root (2D)/Camera" (SelectLevels looks the camera up by this path) holds the menus.
         GameObject uiRoot = global::Build.Obj("UI Root (2D)", root.transform);

@@ -37,8 +37,7 @@ public static class Bosses
         Bullet01 b = bullet.AddComponent<Bullet01>();
         b.speed = 14; b.damage = 10; b.destroyTime = 5;
         bullet.AddComponent<BoxCollider>().isTrigger = true;
-        explosion = Engine.Prefab("BossExplosion");
-        explosion.AddComponent<KV_Destroy>().DestroyTime = 1.5f;
+        explosion = Levels.Effect("BossExplosion", 1.5f);
         reward = Levels.Prop("BossReward", 1);   // an extra life
     }
 
@@ -184,7 +183,7 @@ public static class Bosses
         s.maxBlood = Blood(blood);
         s.flower = guns;
         s.myRender = new MeshRenderer[] { go.AddComponent<MeshRenderer>() };
-        s.mat = Mats();
+        s.mat = Enemies.Mats();
         s.explosion = explosion;
         s.explosionPos = Points(go.transform, 5, 8);
         s.reward = reward;
@@ -203,7 +202,7 @@ public static class Bosses
             c.messageObj = boss.transform;
             c.maxBlood = Blood(blood);
             c.myRender = new MeshRenderer[] { go.AddComponent<MeshRenderer>() };
-            c.mat = Mats();
+            c.mat = Enemies.Mats();
             c.explosion = explosion;
             c.flower = Gun(go, 2);
             parts[i] = go;
@@ -264,9 +263,6 @@ public static class Bosses
         }
         return p;
     }
-
-    // Normal, hit flash, wrecked (its _Amount dissolves the dying Boss06/Boss11).
-    static Material[] Mats() { return new Material[] { new Material(), new Material(), new Material() }; }
 
     static int Blood(int blood) { return System.Math.Max(1, (int)(blood * Health)); }
 }

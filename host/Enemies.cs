@@ -90,8 +90,8 @@ public static class Enemies
         B3.GetComponent<Bullet03>().emitter = B3.AddComponent<ParticleEmitter>();
         B4 = Bullet<Bullet04>("EnemyBullet04", "speed=16 damage=3 destroyTime=4 time1=0.2 time2=0.8");
         bullets = new Dictionary<string, GameObject> { { "B1", B1 }, { "B2", B2 }, { "B3", B3 }, { "B4", B4 } };
-        Explosion = Effect("Explosion", 1);
-        Smoke = Effect("Smoke", 2);
+        Explosion = Levels.Effect("Explosion", 1);
+        Smoke = Levels.Effect("Smoke", 2);
         // A kill drops a fire-up (10% until three were dropped this level, then 3%) or else gold.
         Reward = Engine.Prefab("Reward");
         RandomProps r = Reward.AddComponent<RandomProps>();
@@ -109,7 +109,7 @@ public static class Enemies
         Boats = new Transform[3];
         int[] types = { 0, 3, 5 };
         for (int i = 0; i < 3; i++) Boats[i] = Boat("NpcBoat0" + i, types[i], 2 + i, BoatGuns[i]);
-        scoreText = Effect("ScoreText", 1).transform;
+        scoreText = Levels.Effect("ScoreText", 1).transform;
         segment = Engine.Prefab("Ground").transform;
         Segment(segment.gameObject);
     }
@@ -365,8 +365,8 @@ public static class Enemies
         return new MeshRenderer[] { Build.Obj("Body", parent).AddComponent<MeshRenderer>() };
     }
 
-    // Normal, hit flash, wreck.
-    static Material[] Mats()
+    // Normal, hit flash, wreck (its _Amount dissolves the dying Boss06/Boss11).
+    public static Material[] Mats()
     {
         return new Material[] { new Material { name = "Normal" }, new Material { name = "Flash" }, new Material { name = "Wreck" } };
     }
@@ -383,13 +383,6 @@ public static class Enemies
             t[i].localRotation = Quaternion.Euler(0, k * fan, 0);
         }
         return t;
-    }
-
-    static GameObject Effect(string name, float life)
-    {
-        GameObject go = Engine.Prefab(name);
-        go.AddComponent<KV_Destroy>().DestroyTime = life;
-        return go;
     }
 
     // Adds the component named by the spec's first word and sets its fields.

@@ -244,14 +244,14 @@ public static class Levels
     }
 
     // A one-off effect that removes itself.
-    static GameObject Effect(string name, float life)
+    public static GameObject Effect(string name, float life)
     {
         GameObject go = Engine.Prefab(name);
         go.AddComponent<KV_Destroy>().DestroyTime = life;
         return go;
     }
 
-    static AudioClip Clip(string name)
+    public static AudioClip Clip(string name)
     {
         AudioClip clip = new AudioClip();
         clip.name = name;

@@ -90,14 +90,9 @@ public static class Menus
         return t;
     }
 
-    static GameObject Button(string name, Transform parent, Component screen)
-    {
-        return Build.Button(name, parent, screen);
-    }
-
     static void Buttons(Transform parent, Component screen, params string[] names)
     {
-        foreach (string n in names) Button(n, parent, screen);
+        foreach (string n in names) Build.Button(n, parent, screen);
     }
 
     // ---- the 14 screens ----
@@ -108,9 +103,9 @@ public static class Menus
         GameObject root = Engine.Prefab("WaitStart");
         WaitStart s = Build.Add<WaitStart>(root);
         GameObject panel = Build.Obj("Panel", root.transform);
-        GameObject start = Button("Start", panel.transform, s);
+        GameObject start = Build.Button("Start", panel.transform, s);
         s.startSprite = new UISprite[] { Build.Add<UISprite>(start) };
-        s.beauty = Button("beauty", panel.transform, s);
+        s.beauty = Build.Button("beauty", panel.transform, s);
         s.uiAnimaut = new UITweener[] { Opening(panel, s) };
         Build.Fill(s);
         return root.transform;
@@ -124,12 +119,12 @@ public static class Menus
         GameObject title = Build.Obj("Title", root.transform);
         Sprite("Logo", title.transform);
         GameObject panel = Build.Obj("Buttons", root.transform);
-        s.StartGameObj = Button("1", panel.transform, s);
+        s.StartGameObj = Build.Button("1", panel.transform, s);
         Buttons(panel.transform, s, "2", "3", "4", "5", "6");
-        s.moreGameObj = Button("7", panel.transform, s);
-        s.beauty = Button("challenge", panel.transform, s);
+        s.moreGameObj = Build.Button("7", panel.transform, s);
+        s.beauty = Build.Button("challenge", panel.transform, s);
         s.SetGroupObj = Hidden(Build.Obj("SetGroup", panel.transform));
-        GameObject sound = Button("8", s.SetGroupObj.transform, s);
+        GameObject sound = Build.Button("8", s.SetGroupObj.transform, s);
         s.musicSprite = Build.Add<UISprite>(sound);
         s.VoideSlashObj = Sprite("VoideSlash", sound.transform).gameObject;
         TweenPosition t0 = Tween<TweenPosition>(title, s, 0.5f);
@@ -162,31 +157,31 @@ public static class Menus
         s.dodge = Sprites("Dodge", 5, info.transform);
         s.armor = Sprites("Armor", 5, info.transform);
 
-        s.coinsLabel = Label("CoinsLabel", Button("Coins", p, s).transform);
-        s.DiamondsLabel = Label("DiamondsLabel", Button("Diamond", p, s).transform);
-        s.payObj = Button("Pay", p, s);
-        s.arrowObj = new GameObject[] { Button("HintArrowsL", p, s), Button("HintArrowsR", p, s) };
+        s.coinsLabel = Label("CoinsLabel", Build.Button("Coins", p, s).transform);
+        s.DiamondsLabel = Label("DiamondsLabel", Build.Button("Diamond", p, s).transform);
+        s.payObj = Build.Button("Pay", p, s);
+        s.arrowObj = new GameObject[] { Build.Button("HintArrowsL", p, s), Build.Button("HintArrowsR", p, s) };
         s.arrowTP = new TweenPosition[2];
         for (int i = 0; i < 2; i++) s.arrowTP[i] = Quiet<TweenPosition>(Sprite("Arrow", s.arrowObj[i].transform).gameObject, 0.5f);
-        s.buttonObj = new GameObject[] { Button("Return", p, s), Button("Confirm", p, s) };
-        GameObject buy = Button("Buy", p, s);
+        s.buttonObj = new GameObject[] { Build.Button("Return", p, s), Build.Button("Confirm", p, s) };
+        GameObject buy = Build.Button("Buy", p, s);
         s.BuyBg = Build.Add<UISprite>(buy);
         s.BuySprite = Sprite("BuyIcon", buy.transform);
         s.planePrice = Label("PlanePrice", buy.transform);
         s.planePriceSprite = Sprite("PlanePriceIcon", buy.transform);
         s.yuanObj = Build.Obj("Yuan", buy.transform);
-        s.lockObj = Button("Lock", p, s);
-        s.NewHandGiftObj = Hidden(Button("NewHandGift", p, s));
+        s.lockObj = Build.Button("Lock", p, s);
+        s.NewHandGiftObj = Hidden(Build.Button("NewHandGift", p, s));
         s.NewHandGiftPlaneObj = Hidden(Build.Obj("NewHandGiftPlane", p));
         Buttons(s.NewHandGiftPlaneObj.transform, s, "BuyGift", "CloseGiftPlane");
-        s.VIPBtnObj = Button("VIP", p, s);
+        s.VIPBtnObj = Build.Button("VIP", p, s);
         s.VIPPanelObj = Hidden(Build.Obj("VIPPanel", p));
         Buttons(s.VIPPanelObj.transform, s, "Get", "exit");
         s.opinionPanelObj = Hidden(Build.Obj("OpinionPanel", p));
-        s.haopingbtn = Build.Add<UISprite>(Button("haoping", s.opinionPanelObj.transform, s));
-        s.opinionBtn = Build.Add<UISprite>(Button("OpinionOK", s.opinionPanelObj.transform, s));
-        Button("exitOpinionPanel", s.opinionPanelObj.transform, s);
-        Button("video", p, s);
+        s.haopingbtn = Build.Add<UISprite>(Build.Button("haoping", s.opinionPanelObj.transform, s));
+        s.opinionBtn = Build.Add<UISprite>(Build.Button("OpinionOK", s.opinionPanelObj.transform, s));
+        Build.Button("exitOpinionPanel", s.opinionPanelObj.transform, s);
+        Build.Button("video", p, s);
 
         // The upgrade panel slides in over the selection (attPanelTP) with its black backing and blocker.
         GameObject att = Build.Obj("AttPanel", r);
@@ -200,15 +195,15 @@ public static class Menus
         s.attBlockCollider = Build.Add<BoxCollider>(att);
         s.attBlockCollider.enabled = false;
         Transform a = att.transform;
-        Button("Return1", a, s);
+        Build.Button("Return1", a, s);
         s.AddAttPanelObj = Build.Obj("AddAttPanel", a);
         s.PlaneShowObj = Engine.Prefab("PlaneShow");
         s.BuyObj = Build.Obj("BuyObj", a);
-        GameObject up = Button("UpCommon1", s.BuyObj.transform, s);
+        GameObject up = Build.Button("UpCommon1", s.BuyObj.transform, s);
         s.addAttButton = new GameObject[] { up };
         s.upLabel01 = Label("UpPrice", up.transform);
         s.GoldsSprite = Sprite("UpCurrency", up.transform);
-        s.PowerfulUpgradeObj = Button("PowerfulUpgrade", a, s);
+        s.PowerfulUpgradeObj = Build.Button("PowerfulUpgrade", a, s);
         s.PowerfulUpgradeSprite = Build.Add<UISprite>(s.PowerfulUpgradeObj);
         s.LevelMaxObj = Build.Obj("LevelMax", a);
         s.UpPromptDotObj = Build.Obj("UpPromptDot", a);
@@ -262,11 +257,11 @@ public static class Menus
         s.GameFacilityObj = Build.Obj("Facility", r);
         s.facility = new UISprite[3];
         string[] facility = { "Easy", "Normal", "Hard" };
-        for (int i = 0; i < 3; i++) s.facility[i] = Build.Add<UISprite>(Button(facility[i], s.GameFacilityObj.transform, s));
-        s.ConfirmBtn = Button("Confirm", r, s);
+        for (int i = 0; i < 3; i++) s.facility[i] = Build.Add<UISprite>(Build.Button(facility[i], s.GameFacilityObj.transform, s));
+        s.ConfirmBtn = Build.Button("Confirm", r, s);
         s.ConfirmSprite = Build.Add<UISprite>(s.ConfirmBtn);
         s.ConfirmBox = s.ConfirmBtn.GetComponent<BoxCollider>();
-        Button("Return", r, s);
+        Build.Button("Return", r, s);
         s.Arrows = new GameObject[] { Sprite("ArrowL", r).gameObject, Sprite("ArrowR", r).gameObject };
         s.ArrowTFs = new Transform[] { s.Arrows[0].transform, s.Arrows[1].transform };
         s.levelMat = new Material();
@@ -285,10 +280,10 @@ public static class Menus
         Loading s = Build.Add<Loading>(root);
         Transform r = root.transform;
         s.load = Sprite("LoadSpinner", r).transform;
-        s.startObj = Button("Start", r, s);
+        s.startObj = Build.Button("Start", r, s);
         s.GiftObj = Build.Obj("Gift", r);
         s.PlaneObj = Build.Obj("Plane", r);
-        Button("Buy", s.PlaneObj.transform, s);
+        Build.Button("Buy", s.PlaneObj.transform, s);
         s.ps = Add<ParticleSystem>("Particles", r);
         GameObject props = Build.Obj("SkillProps", r);
         SkillProps sp = Build.Add<SkillProps>(props);
@@ -310,7 +305,7 @@ public static class Menus
         s.scoreLabel = Label("ScoreLabel", r);
         s.bloodSprite = Sprite("Blood", r);
         s.fireSprite = Sprite("FireName", r);
-        Button("Pause", r, s);
+        Build.Button("Pause", r, s);
 
         // Skill01 (lightning) and Skill02 (shield): icon (flashing tweens), cooldown fill, count.
         s.SkillSprite = new UISprite[2];
@@ -320,7 +315,7 @@ public static class Menus
         for (int i = 0; i < 2; i++)
         {
             string n = "Skill0" + (i + 1);
-            GameObject b = Button(n, r, s);
+            GameObject b = Build.Button(n, r, s);
             s.propBox[i] = b.GetComponent<BoxCollider>();
             s.SkillSprite[i] = Sprite(n + "Icon", b.transform);
             s.propWaitSprite[i] = Sprite(n + "Wait", b.transform);
@@ -331,8 +326,8 @@ public static class Menus
         s.skill01Color = Quiet<TweenColor>(s.SkillSprite[0].gameObject, 0.5f);
         s.skill02Scale = Quiet<TweenScale>(s.SkillSprite[1].gameObject, 0.5f);
         s.skill02Color = Quiet<TweenColor>(s.SkillSprite[1].gameObject, 0.5f);
-        Button("Skill05", r, s);
-        GameObject tip = Button("SkillTip", r, s);
+        Build.Button("Skill05", r, s);
+        GameObject tip = Build.Button("SkillTip", r, s);
         s.skillTipBG = Build.Add<UISprite>(tip);
         s.skillTipSprite = Sprite("SkillTipIcon", tip.transform);
         s.skillTipName = Sprite("SkillTipName", tip.transform);
@@ -348,7 +343,7 @@ public static class Menus
         GameObject test = Build.Obj("TestFire", r);
         TestFire tf = Build.Add<TestFire>(test);
         tf.la = new UILabel[] { Label("TestFireLevel", test.transform), Label("TestFireType", test.transform) };
-        for (int i = 1; i <= 6; i++) Button(i.ToString(), test.transform, tf);
+        for (int i = 1; i <= 6; i++) Build.Button(i.ToString(), test.transform, tf);
         Build.Fill(s);
         return r;
     }
@@ -370,7 +365,7 @@ public static class Menus
         Transform r = root.transform;
         foreach (string n in new string[] { "Continue", "Return", "Setting", "Vibrate", "Restart" })
         {
-            GameObject b = Button(n, r, s);
+            GameObject b = Build.Button(n, r, s);
             Tween<TweenScale>(b, s, 0.1f);
         }
         s.musicSprite = Build.Add<UISprite>(r.Find("Setting").gameObject);
@@ -394,7 +389,7 @@ public static class Menus
         t.to = Build.Obj("PanelIn", r).transform;
         panel.transform.localPosition = t.from.localPosition;
         s.anima = t;
-        s.music = new Transform[] { Button("On", panel.transform, s).transform, Button("Off", panel.transform, s).transform };
+        s.music = new Transform[] { Build.Button("On", panel.transform, s).transform, Build.Button("Off", panel.transform, s).transform };
         Build.Fill(s);
         return r;
     }
@@ -468,9 +463,9 @@ public static class Menus
         s.timerTweenScale = Quiet<TweenScale>(s.timerLabel.gameObject, 1f);
         s.timerTweenScale.from = new Vector3(1.5f, 1.5f, 1.5f);
         s.goldLabel = Label("ReviveGoldLabel", p);
-        s.ResurgenceSprite = Build.Add<UISprite>(Button("Resurgence", p, s));
+        s.ResurgenceSprite = Build.Add<UISprite>(Build.Button("Resurgence", p, s));
         s.Yuan = Sprite("Yuan", p).gameObject;
-        GameObject up = Button("Up", p, s);
+        GameObject up = Build.Button("Up", p, s);
         s.UpPromptDotObj = Build.Obj("UpPromptDot", up.transform);
         s.UpPromptDotLable = Label("UpPromptDotLabel", s.UpPromptDotObj.transform);
         Buttons(p, s, "Restart", "Return", "video");
@@ -496,7 +491,7 @@ public static class Menus
         GameObject panel = Build.Obj("Panel", root.transform);
         s.tween = new UITweener[] { Opening(panel, s) };
         Sprite("HelpPicture", panel.transform);
-        Button("Return", panel.transform, s);
+        Build.Button("Return", panel.transform, s);
         return root.transform;
     }
 
@@ -507,7 +502,7 @@ public static class Menus
         GameObject panel = Build.Obj("Panel", root.transform);
         s.tween = new UITweener[] { Opening(panel, s) };
         s.aboutTex = Add<UITexture>("AboutTexture", panel.transform);
-        Button("Return", panel.transform, s);
+        Build.Button("Return", panel.transform, s);
         return root.transform;
     }
 
@@ -537,8 +532,8 @@ public static class Menus
             s.group[g] = page;
         }
         s.group[1].obj.SetActive(false);
-        s.button = new UISprite[] { Build.Add<UISprite>(Button("Next", p, s)) };
-        Button("Return", p, s);
+        s.button = new UISprite[] { Build.Add<UISprite>(Build.Button("Next", p, s)) };
+        Build.Button("Return", p, s);
         return root.transform;
     }
 
