@@ -4,15 +4,6 @@ using Xunit;
 
 public class EndgameTests
 {
-    static Play InLevel()
-    {
-        Play p = new Play();
-        p.Do("wait 3", "click 1", "wait 5", "click Confirm", "wait 3", "click Confirm", "wait 3");
-        p.NoWaves();
-        p.Do("click Start", "wait 4");
-        return p;
-    }
-
     /// <summary>The last life goes (the free continue of a first game over already used).</summary>
     static void Lose()
     {
@@ -42,7 +33,7 @@ public class EndgameTests
     [Fact]
     public void PauseStopsTimeAndEachOfItsButtonsWorks()
     {
-        Play p = InLevel();
+        Play p = PlayerTests.Level();
         p.Do("click Pause");
         float t = Time.time;
         p.Do("wait 1");
@@ -74,7 +65,7 @@ public class EndgameTests
     [Fact]
     public void WinningALevelCountsUpTheTakingsAndNextGoesToPlaneSelection()
     {
-        Play p = InLevel();
+        Play p = PlayerTests.Level();
         UIManager.scoreTemp = 1600;
         UIManager.goldsTemp = 150;
         UIManager.UIManagerScript.GameOver(UIManager.UISTATE.GameWin);
@@ -99,7 +90,7 @@ public class EndgameTests
     [Fact]
     public void EscapeOnTheWinScreenReturnsToTheMainMenu()
     {
-        Play p = InLevel();
+        Play p = PlayerTests.Level();
         UIManager.UIManagerScript.GameOver(UIManager.UISTATE.GameWin);
         p.Do("wait 9", "key Escape", "wait 3");
         Assert.Equal(UIManager.UISTATE.MainMenu, p.State);
@@ -111,7 +102,7 @@ public class EndgameTests
     [Fact]
     public void LosingALevelFreezesTheGameAndReturnLeavesAWorkingMainMenu()
     {
-        Play p = InLevel();
+        Play p = PlayerTests.Level();
         Lose();
         p.Do("wait 4.2");
         Assert.Equal(UIManager.UISTATE.GameFail, p.State);
@@ -137,7 +128,7 @@ public class EndgameTests
     [Fact]
     public void TheFailCountdownEndsInRestartAndTheEndlessLevelKeepsItsBestTime()
     {
-        Play p = InLevel();
+        Play p = PlayerTests.Level();
         UIManager.curLevelID = 8;   // the endless level
         UIManager.EndlessRank = new int[] { 30, 20, 2, 0 };
         p.Do("wait 5");
