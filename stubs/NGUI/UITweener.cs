@@ -9,8 +9,6 @@ public abstract class UITweener : IgnoreTimeScale
     public enum Method
     {
         Linear,
-        EaseIn,
-        EaseOut,
         EaseInOut,
     }
 
@@ -84,16 +82,7 @@ public abstract class UITweener : IgnoreTimeScale
 
     float Ease(float f)
     {
-        switch (method)
-        {
-            case Method.EaseIn:
-                return f * f;
-            case Method.EaseOut:
-                return f * (2f - f);
-            case Method.EaseInOut:
-                return f * f * (3f - 2f * f);
-        }
-        return f;
+        return method == Method.EaseInOut ? f * f * (3f - 2f * f) : f;
     }
 
     // The T on go (or a new one), set to play forward from its start over duration seconds.
