@@ -83,6 +83,19 @@ public class Session
         return null;
     }
 
+    /// <summary>What `click` and `drag` reach now: NGUI buttons and drag areas, and the titles of uGUI buttons.</summary>
+    static IEnumerable<string> Buttons()
+    {
+        foreach (GameObject g in Engine.Objects)
+        {
+            Collider c = g.GetComponent<Collider>();
+            if (c != null && !c.enabled) continue;
+            if (g.GetComponent<MyUIButton>() != null) yield return g.name;
+            else if (g.GetComponent<DragChooseLevel>() != null) yield return g.name + " (drag)";
+            else if (g.GetComponent<UnityEngine.UI.Button>() != null) yield return g.GetComponentInChildren<UnityEngine.UI.Text>().text;
+        }
+    }
+
     public string Screen()
     {
         StringBuilder sb = new StringBuilder();
@@ -91,7 +104,8 @@ public class Session
         if (ui != null)
         {
             UIMenu m = ui.currentMenu[(int)ui.uiState];
-            sb.AppendLine("uiState: " + ui.uiState + "   menu: " + (m.menu ? m.menu.name : "-") + "   scene: " + Engine.CurrentScene);
+            sb.AppendLine("uiState: " + ui.uiState + "   menu: " + (m.menu ? m.menu.name : "-") + "   scene: " + Engine.CurrentScene
+                + "   music: " + (UIManager.playMusic ? "on" : "off"));
             sb.AppendLine(string.Format("lives: {0}   blood: {1}   gold: {2} (+{3})   diamonds: {4}   score: {5} (+{6})",
                 PCManager.life, PCManager.blood, UIManager.golds, UIManager.goldsTemp, UIManager.Diamonds, UIManager.score, UIManager.scoreTemp));
         }
@@ -112,6 +126,7 @@ public class Session
         sb.Append(LevelScreen.Lines());
         if (UIManager.MessagePanelObjStatic && UIManager.MessagePanelObjStatic.activeInHierarchy)
             sb.AppendLine("message: " + UIManager.MessageString);
+        sb.AppendLine("buttons: " + string.Join(", ", Buttons().Distinct()));
         return sb.ToString();
     }
 }
