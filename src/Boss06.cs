@@ -55,12 +55,13 @@ public class Boss06 : Boss {
                     break;
                 case "shoot1":
                     // The ratio is remaining health. With 1000 at start, 250 left (0.25) fires
-                    // both guns; 400 keeps gun 0 with gun 1 off; 600 fires gun 1 only. Above 0.7,
+                    // both guns; 400 fires gun 0 with gun 1 off; 600 fires gun 1 only. Above 0.7,
                     // gun 0 stays as move2 left it.
                     if ((float)maxBlood / blood < 0.3f) {
                         flower [0].enabled = true;
                         flower [1].enabled = true;
                     }else if ((float)maxBlood / blood < 0.5f) {
+                        flower [0].enabled = true;
                         flower [1].enabled = false;
                     }else if ((float)maxBlood / blood < 0.7f) {
                         flower [0].enabled = false;

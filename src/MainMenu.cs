@@ -29,7 +29,7 @@ public class MainMenu : MonoBehaviour
         }
         RenderSettings.ambientLight = new Color(0.64f, 0.64f, 0.64f, 1f);
         UIManager.UIManagerScript.PlayMusic(0);
-        while (UIManager.uiAnimaObj == null)
+        if (UIManager.uiAnimaObj == null)
         {
             UIManager.uiAnimaObj = GameObject.FindGameObjectWithTag("UIAnimaTag");
         }

@@ -40,7 +40,7 @@ public class MyUIButton : MonoBehaviour
     void OnPress (bool isPressed){
         // Blocks movement for the whole press even when a menu transition ignores the button, and
         // a release clears the block again.
-        UIManager.stopMove = true;
+        UIManager.stopMove = isPressed;
         if(!UIManager.isClickButton){
             if (isPressed){
                 // OnPress can arrive before Start has run, so the resting scale is captured here

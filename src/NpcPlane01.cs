@@ -92,6 +92,7 @@ public class NpcPlane01 :NpcPlane {
 				break;
 			case "destroy":
 				Fall();
+				Move();
 				break;
 			case "destroy1":
 
@@ -131,7 +132,7 @@ public class NpcPlane01 :NpcPlane {
 	void Move()
 	{
 		t += Time.deltaTime;
-		// After DestroyTime seconds (15 by default) a plane still flying is removed.
+		// After DestroyTime seconds (15 by default) a plane still flying or falling is removed.
 		if(t > DestroyTime)
 		{
 			state = "destroy1"; 

@@ -11,6 +11,7 @@ public class PCFlower01 : FlowerAttribute {
 	}
 	
 	public void OnEnable () {
+		StopAllCoroutines() ;
 		StartCoroutine(Flower()) ;
 	}
 	

@@ -10,6 +10,7 @@ public class PCFlower08 : FlowerAttribute {
 	}
 	
 	public void OnEnable () {
+		StopAllCoroutines() ;
 		StartCoroutine(Flower()) ;
 	}
 	

@@ -5,6 +5,7 @@ public class lightning : MonoBehaviour {
     public Transform[] pos;
     public int index;
     float t;
+    Mesh newMesh;
 
 	// Use this for initialization
 	void Start () {
@@ -13,7 +14,7 @@ public class lightning : MonoBehaviour {
 
     void ChangeSprite()
     {
-        Mesh newMesh = new Mesh();
+        if (newMesh == null) newMesh = new Mesh();
         GetComponent<MeshFilter>().mesh = newMesh;
 
         Vector2[] UVS = new Vector2[4];

@@ -99,6 +99,22 @@ public class BossTests : IDisposable
     }
 
     [Fact]
+    public void Boss06sGunsFollowItsHealth()
+    {
+        // 4000 health at Easy: below 70% only gun 1 fires, below 50% only gun 0.
+        Play p = Level(4, 1);
+        Boss06 boss = null;
+        for (int i = 0; i < 60 && (boss == null || !boss.flower[0].enabled); i++) { p.Do("wait 0.5"); boss = boss ?? Find<Boss06>(); }
+        boss.maxBlood = 2600;
+        p.Do("wait 0.1");
+        Assert.Equal(new[] { false, true }, boss.flower.Select(f => f.enabled));
+        boss.maxBlood = 1800;
+        p.Do("wait 0.1");
+        Assert.Equal(new[] { true, false }, boss.flower.Select(f => f.enabled));
+        Assert.Empty(Debug.Errors);
+    }
+
+    [Fact]
     public void TheBossIsRewardedOnceWhenItDiesDuringAHold()
     {
         // Boss04 holds 3 s at each end of its sweep; the bomb strikes 2 s after the click.

@@ -185,6 +185,20 @@ public class EnemyRuleTests
         p.Do("wait 0.2");
         Assert.Equal(new[] { score + 30, 1 }, new[] { UIManager.scoreTemp, UIManager.enemyNum[4] });
         Assert.True(boat);
+
+        // A plane that falls (about 30% of kills) is removed with its spawner once its time is up.
+        NpcPlane01 falling = null;
+        for (int i = 0; i < 20 && falling == null; i++)
+        {
+            NpcPlane01 n = Plane(p);
+            n.DestroyTime = 3;
+            n.ApplyDamage(1000);
+            p.Do("wait 0.1");
+            if ((string)typeof(NpcPlane).GetField("state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(n) == "destroy") falling = n;
+        }
+        Transform spawner = falling.transform.parent;
+        p.Do("wait 3");
+        Assert.False(spawner);
         Assert.Empty(Debug.Errors);
     }
 
