@@ -34,7 +34,7 @@ public class Boss07 : Boss {
 			// This part stops only its gun; no rotation is stopped.
 			flower [17].enabled = false;
         } else if (name == "BOSS07_03") {
-            anima [2].Stop ("Rotate02");
+            anima [2].Stop ("Rotate01");
             flower [18].enabled = false;
         } else if (name == "BOSS07_02") {
             anima [3].Stop ("Rotate02");

@@ -40,6 +40,7 @@ public class Bullet03 : BulletAttribute
     {
         CancelInvoke("Move");
         CancelInvoke("DestroyObj");
+        CancelInvoke("over");
     }
 
 

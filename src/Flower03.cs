@@ -9,9 +9,9 @@ public class Flower03 : FlowerAttribute
     public float Delay;
 
     /// <summary>
-    /// Static, so every Flower03 shares a single delay and the latest enable wins.
+    /// Each Flower03 keeps its own first delay, set on enable.
     /// </summary>
-    static float DelayX;
+    float DelayX;
 
     public float EachTime;
     public int type = 1;//1为跟踪，2为直线

@@ -52,6 +52,8 @@ public class GameWin : IgnoreTimeScale
         curScoreLabel.text = "0";
         scoreLabel.text = UIManager.score.ToString();
         goldLabel.text = UIManager.golds.ToString();
+        TotleScore = UIManager.score;
+        TotleGold = UIManager.golds;
 
         curButton = "init";
 

@@ -15,6 +15,8 @@ public class MySprite : MonoBehaviour {
 
 	public string spriteName;
 
+	Mesh mesh;
+
 	
 
 	
@@ -80,8 +82,8 @@ public class MySprite : MonoBehaviour {
 
 		{
 
-			// A new Mesh is assigned on every call, including each edit-mode frame.
-			Mesh mesh = new Mesh(); //分配一个新的网格
+			// One Mesh is made on the first call and refilled on each later one, including each edit-mode frame.
+			if (mesh == null) mesh = new Mesh(); //分配一个新的网格
 
 			GetComponent<MeshFilter>().mesh = mesh; //将新分配给目前对象
 

@@ -11,6 +11,7 @@ public class Skill01 : MonoBehaviour {
 
     void OnEnable()
     {
+        CancelInvoke("OutScreen");
         InvokeRepeating("OutScreen", 1, 1);
     }
 

@@ -15,7 +15,7 @@ public class TextrueMove : MonoBehaviour {
         t += Time.deltaTime;
         if (t > (0.01))
         {
-            os = new Vector2(os.x + u * scale * Time.deltaTime * 60, os.y + v * scale * Time.deltaTime * 60);
+            os = new Vector2(os.x + u * scale * t * 60, os.y + v * scale * t * 60);
             mat.SetTextureOffset("_MainTex", os);
             t = 0f;
         }

@@ -73,6 +73,7 @@ public class Setting : MonoBehaviour {
             UIManager.UIManagerScript.PlayMusic(-1);
         }
 
+        UIManager.isClickButton = true;
         anima.Toggle();
     }
 }
